@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum AnchorsCoordinateSystem
+{
+    Default,
+    AsChildOfCanvas,
+    ScreenSpacePixels,
+    AsRect,
+    OutsideContainer,
+    OutsideCanvas,
+    InsideCanvas
+}

@@ -1,0 +1,9 @@
+namespace Common.dialog.model
+{
+    public enum HideElementEnum
+    {
+        Hide,
+        Show,
+        None
+    }
+}

@@ -1,0 +1,10 @@
+using Common.dialog.model.xml;
+
+namespace Common.dialog.model
+{
+    public interface IG0Model
+    {
+        DialogSequence FirstSequence { get; }
+        DialogSequence HasNextSequence(DialogSequence sequence);
+    }
+}

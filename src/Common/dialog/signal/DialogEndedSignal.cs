@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace Common.dialog.signal
+{
+    public class DialogEndedSignal : Signal
+    {
+    }
+}

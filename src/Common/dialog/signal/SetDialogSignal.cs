@@ -1,0 +1,9 @@
+using Common.dialog.model.xml;
+using strange.extensions.signal.impl;
+
+namespace Common.dialog.signal
+{
+    public class SetDialogSignal : Signal<DialogSequence>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.dialog.view.text
+{
+    public enum DialogViewState
+    {
+        Big,
+        Small
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Common.tutorial.actions
+{
+    public interface IAction
+    {
+        GameObject CurrentClickable { get; }
+        void Execute();
+    }
+}

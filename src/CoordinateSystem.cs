@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum CoordinateSystem
+{
+    IgnoreAnchorsAndPivot,
+    IgnoreAnchorsAndPivotNormalized,
+    AsChildOfCanvas,
+    AsChildOfCanvasNormalized,
+    ScreenSpacePixels
+}

@@ -1,0 +1,8 @@
+using G1.Calvoto.model;
+using strange.extensions.signal.impl;
+using TMPro;
+
+namespace G1.Calvoto.signals.controller
+{
+    public class KeywordFailedSignal : Signal { }
+}

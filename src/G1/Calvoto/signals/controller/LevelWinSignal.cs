@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace G1.Calvoto.signals.controller
+{
+  public class LevelWinSignal : Signal{}
+}

@@ -1,0 +1,5 @@
+using strange.extensions.signal.impl;
+namespace G1.Calvoto.signals.controller
+{
+  public class StartSignal : Signal{}
+}

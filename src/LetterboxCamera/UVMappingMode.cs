@@ -1,0 +1,6 @@
+namespace LetterboxCamera {
+	public enum UVMappingMode {
+		STRETCH_MATCH,
+		TILING
+    }
+}

@@ -1,0 +1,7 @@
+namespace LetterboxCamera {
+	public enum rotAxis {
+		xAxis,
+		yAxis,
+		zAxis
+	}
+}

@@ -1,0 +1,12 @@
+namespace Menu.constant
+{
+    public enum ActionType
+    {
+        OpenScreen,
+        Config,
+        BackToPrevious,
+        BackToGame,
+        RunGame,
+        RunChapter
+    }
+}

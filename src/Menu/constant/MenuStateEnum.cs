@@ -1,0 +1,10 @@
+namespace Menu.constant
+{
+	public enum MenuStateEnum
+	{
+		Menu,
+		InGame,
+		InPause,
+		Loading
+	}
+}

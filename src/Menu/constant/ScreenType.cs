@@ -1,0 +1,31 @@
+namespace Menu.constant
+{
+    public enum ScreenType
+    {
+        Landing,
+        Story,
+        Chapters0,
+        Chapters1,
+        Chapters2,
+        Chapters3,
+        Chapters4,
+        Chapters5,
+        Chapters6,
+        Chapters7,
+        Chapters8,
+        Chapters9,
+        Chapters10,
+        Chapters11,
+        Chapters12,
+        Chapters13,
+        Chapters14,
+        Chapters15,
+        OptionsMain,
+        Credits,
+        PauseMenu,
+        OptionsPause,
+        Tutorial,
+        Biblio,
+        Null
+    }
+}

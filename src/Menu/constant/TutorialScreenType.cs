@@ -1,0 +1,9 @@
+namespace Menu.constant
+{
+    public enum TutorialScreenType
+    {
+        G1,
+        G2,
+        Null
+    }
+}

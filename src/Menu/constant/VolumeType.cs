@@ -1,0 +1,9 @@
+namespace Menu.constant
+{
+    public enum VolumeType
+    {
+        Null,
+        SFX,
+        Music
+    }
+}

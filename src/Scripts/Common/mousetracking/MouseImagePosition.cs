@@ -1,0 +1,10 @@
+namespace Scripts.Common.mousetracking
+{
+    public enum MouseImagePosition
+    {
+        Left,
+        Right,
+        UpLeft,
+        UpRight
+    }
+}

@@ -1,0 +1,7 @@
+namespace strange.extensions.command.api
+{
+    public enum CommandKeys
+    {
+        COMMAND_POOL           //The overall CommandPool
+    }
+}
