@@ -56,7 +56,7 @@ namespace Menu.commands
 			
 			Singleton<MusicManager>.Instance.SetNormalMaxVolume();
 			
-			if (_nextChapter != null && (model.FlowType == GameFlowType.None || (model.FlowType == GameFlowType.Chapter && _nextChapter.ChapterSection == _chapter.ChapterSection)))
+			if (_nextChapter != null && (model.FlowType == GameFlowType.Story || (model.FlowType == GameFlowType.Chapter && _nextChapter.ChapterSection == _chapter.ChapterSection)))
 			{
 				Common.analytics.HA.I.CalvotoNextChapter(_chapter.DialogXmlFile, _nextChapter.DialogXmlFile);
 				

@@ -59,7 +59,7 @@ namespace Common.dialog.model
             int pos = dialogsModel.DialogSequences.IndexOf(sequence);
 
             if (pos < dialogsModel.DialogSequences.Count - 1)
-                return dialogsModel.DialogSequences[pos + 1];
+                return dialogsModel.GetDialog(dialogsModel.DialogSequences[pos + 1].Id);
 
             return null;
         }

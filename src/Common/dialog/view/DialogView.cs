@@ -8,11 +8,9 @@ using System.Collections.Generic;
 using TMPro;
 using Common.dialog.model;
 using Common.dialog.model.xml;
-using Common.dialog.service.dialog.service;
 using System.Linq;
 using Common.dialog.view.text;
 using Common.dialog.command;
-using Menu.view.credits;
 
 
 namespace Common.dialog.view

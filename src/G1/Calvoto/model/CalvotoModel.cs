@@ -27,7 +27,7 @@ namespace G1.Calvoto.model
   {
     private Menu.model.IMainModel _mainModel;
     private List<Keyword> keywordsFound = new List<Keyword>();
-    private uint comboMultiplier = 0;
+    private uint comboMultiplier = 1;
     private uint _score = 0;
     private uint nbFaults = 0;
 
@@ -179,7 +179,7 @@ namespace G1.Calvoto.model
 
        foreach(Keyword keyword in keywordList)
        {
-          if(keyword.HasWord(CurrentSelectedKeyword.GetLinkText()))
+          if(keyword.HasWord(CurrentSelectedKeyword.GetLinkText()) && keyword.isComplexityOk(CurrentSelectedComplexity))
           {
             panelSignal.Dispatch(new Vector3(0,0,0), "CloseSuccess");
             GameObject particles = Resources.Load<GameObject>("Feedbacks/SuccessG1_Particles");

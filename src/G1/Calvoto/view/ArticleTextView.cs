@@ -6,7 +6,6 @@ using G1.Calvoto.model;
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl;
 using TMPro;
-using TMPro_UnityPort;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -162,6 +162,7 @@ namespace G2.Calvoto.command
 
             Singleton<MusicManager>.Instance.LaunchSound(SoundsEnum.G2_FinNiveau_Anim);
             winCanvasG2Signal.Dispatch();
+            achievementSignal.Dispatch(this.model.Achievements);
         }
 
         private void displayBinderWinDialog()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.extensions;
 using strange.extensions.mediation.impl;
 using G2.Calvoto.signals.mediation;
 using G2.Calvoto.view.go;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using G2.Calvoto.view.go;
-using MathModel.extensions;
+using G2.Calvoto.constants;
 using strange.extensions.mediation.impl;
 using G2.Calvoto.model;
 using G2.Calvoto.signals.mediation;

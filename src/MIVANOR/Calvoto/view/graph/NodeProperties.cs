@@ -1,4 +1,4 @@
-namespace MIVANOR.Calvoto.view.graph
+namespace G1.Calvoto.view.graph
 {
     using model.xml;
     using UnityEngine;

@@ -1,0 +1,5 @@
+public enum AudioLayersEnum
+{
+	Default,
+	Secondary
+}

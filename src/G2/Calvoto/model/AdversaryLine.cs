@@ -1,0 +1,9 @@
+namespace G2.Calvoto.model
+{
+    public class AdversaryLine
+    {
+        public string Line;
+
+        public string Texture;
+    }
+}

@@ -1,0 +1,18 @@
+using strange.extensions.mediation.impl;
+using UnityEngine;
+
+namespace G2.Calvoto.view
+{
+    public class FeedbackErrorView : View
+    {
+        public GameObject Feedback;
+
+        public void activateFeedback()
+        {
+            Feedback.SetActive(false);
+            Feedback.SetActive(true);
+            Singleton<MusicManager>.Instance.LaunchSound(SoundsEnum.G2_SelectionRegle_Erreur);
+            Debug.Log("No paragraph selected (view)");
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Menu.model.xml;
+using strange.extensions.signal.impl;
+
+namespace Menu.signals.crosscontext
+{
+	public class ConfigSignal : Signal<CalvotoConfig>
+	{
+	}
+}

@@ -1,0 +1,12 @@
+// Stands in for UnityEngine.UI.CanvasScaler (Unity UI package).
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class CanvasScaler : UIBehaviour
+    {
+        Vector2 m_ReferenceResolution = new Vector2(800, 600);
+
+        public Vector2 referenceResolution { get { return m_ReferenceResolution; } set { m_ReferenceResolution = value; } }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using Common.analytics;
+using Newtonsoft.Json.Linq;
+using TinCanUnity;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class AnalyticsTests
+{
+	[Fact]
+	public void HACallsAreSavedAsXApiStatementsWithTheActorOfTheAnonymitySetting()
+	{
+		Host.Reset();
+		Application.persistentDataPath = Directory.CreateTempSubdirectory("calvoto-analytics").FullName;
+		string file = Path.Combine(Application.persistentDataPath, "calvoto-statements.json");
+		LearningAnalytics.SaveLocal();
+		File.Delete(file);
+		string player = "player-" + Guid.NewGuid().ToString("N");
+
+		HA.I.SetPlayerName(player);
+		LearningAnalytics.isWeakAnonym = false;
+		HA.I.CalvotoNextChapter("G0_Intro", "G1_Keywords");
+		LearningAnalytics.isWeakAnonym = true;
+		HA.I.CalvotoClickOnRule(3, 1, 7, true, false);
+		HA.I.CalvotoClickOnHint(4);
+		HA.I.CalvotoClickOnHint(5);
+		LearningAnalytics.isWeakAnonym = false;
+		LearningAnalytics.SaveLocal();
+
+		JArray saved = JArray.Parse(File.ReadAllText(file));
+		Assert.Equal(5, saved.Count);
+		const string ext = "http://games-studio.example/xapi/extension/";
+		Assert.Equal("http://activitystrea.ms/schema/1.0/start", (string)saved[0]["verb"]["id"]);
+		Assert.Equal("http://games-studio.example/xapi/activity/game", (string)saved[0]["object"]["id"]);
+
+		JToken chapter = saved[1];
+		Assert.Equal(LearningAnalytics.currentUserGUID, (string)chapter["actor"]["name"]);
+		Assert.Equal(LearningAnalytics.currentUserGUID, (string)chapter["actor"]["account"]["name"]);
+		Assert.Equal("calvoto://", (string)chapter["actor"]["account"]["homePage"]);
+		Assert.Null(chapter["actor"]["mbox"]);
+		Assert.Equal("http://activitystrea.ms/schema/1.0/start", (string)chapter["verb"]["id"]);
+		Assert.Equal("http://games-studio.example/xapi/activity/chapter", (string)chapter["object"]["id"]);
+		Assert.Equal("G0_Intro", (string)chapter["object"]["definition"]["extensions"][ext + "current-chapter-name"]);
+		Assert.Equal("G1_Keywords", (string)chapter["object"]["definition"]["extensions"][ext + "next-chapter-name"]);
+		Assert.NotNull(chapter["timestamp"]);
+
+		JToken rule = saved[2];
+		Assert.Equal(player, (string)rule["actor"]["name"]);
+		Assert.Equal("mailto:" + player + "@calvoto.games-studio.example", (string)rule["actor"]["mbox"]);
+		Assert.Null(rule["actor"]["account"]);
+		Assert.Equal("http://future-learning.info/xAPI/verb/pressed", (string)rule["verb"]["id"]);
+		Assert.Equal("http://games-studio.example/xapi/activity/rule", (string)rule["object"]["id"]);
+		JToken ruleExtensions = rule["object"]["definition"]["extensions"];
+		Assert.Equal("3", (string)ruleExtensions[ext + "rule-id"]);
+		Assert.Equal("7", (string)ruleExtensions[ext + "paragraph-id"]);
+		Assert.True((bool)ruleExtensions[ext + "sucess"]);
+		Assert.Equal("4", (string)saved[3]["object"]["definition"]["extensions"][ext + "binder-id"]);
+		Assert.Equal("5", (string)saved[4]["object"]["definition"]["extensions"][ext + "binder-id"]);
+	}
+}
