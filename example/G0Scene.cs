@@ -31,6 +31,25 @@ namespace Calvoto.Example
 			var street = Child("Rue_Elements", canvas);
 			street.SetActive(false);
 
+			Dialog(canvas);
+
+			var flash = Child("Flash", canvas);
+			flash.tag = "Flash";
+			flash.AddComponent<Image>();
+			flash.AddComponent<Animator>();
+
+			var context = canvas.AddComponent<G0ContextView>();
+			context.BackgroundImage = background.gameObject;
+			context.backgrounds = new[]
+			{
+				new G0ContextView.Backgrounds { BgName = "Bureau", BgImage = Game.Sprite("Bureau"), BgElements = new[] { office } },
+				new G0ContextView.Backgrounds { BgName = "Rue", BgImage = Game.Sprite("Rue"), BgElements = new[] { street } },
+			};
+		}
+
+		/// <summary>The DialogView with its characters, name panels, panel, text (DialogScaler) and next button, as each chapter scene holds it.</summary>
+		public static DialogView Dialog(GameObject canvas)
+		{
 			var dialog = Child("DialogView", canvas);
 			var panel = Child("DialogPanel", dialog);
 			panel.AddComponent<Animator>();
@@ -55,19 +74,7 @@ namespace Calvoto.Example
 			view.NextButton = next.AddComponent<Button>();
 			view.CharacterHighlightColor = Color.white;
 			view.CharacterSaturateColor = new Color(0.5f, 0.5f, 0.5f, 1f);
-
-			var flash = Child("Flash", canvas);
-			flash.tag = "Flash";
-			flash.AddComponent<Image>();
-			flash.AddComponent<Animator>();
-
-			var context = canvas.AddComponent<G0ContextView>();
-			context.BackgroundImage = background.gameObject;
-			context.backgrounds = new[]
-			{
-				new G0ContextView.Backgrounds { BgName = "Bureau", BgImage = Game.Sprite("Bureau"), BgElements = new[] { office } },
-				new G0ContextView.Backgrounds { BgName = "Rue", BgImage = Game.Sprite("Rue"), BgElements = new[] { street } },
-			};
+			return view;
 		}
 
 		static GameObject Child(string name, GameObject parent)

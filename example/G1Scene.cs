@@ -77,7 +77,7 @@ namespace Calvoto.Example
 			panelView.FeedbackVictory = victory;
 			panel.SetActive(false);
 
-			Dialog(canvas);
+			G0Scene.Dialog(canvas);
 
 			camera.AddComponent<CalvotoG1ContextView>();
 		}
@@ -107,30 +107,6 @@ namespace Calvoto.Example
 				Resources.Register("Sprites/G1/" + sprite, Game.Sprite(sprite));
 			foreach (var music in new[] { "Music/G1/G1_Theme", "Music/G1/G1_Tension" })
 				Resources.Register(music, new AudioClip { name = music });
-		}
-
-		static void Dialog(GameObject canvas)
-		{
-			var dialog = Child("DialogView", canvas);
-			var panel = Child("DialogPanel", dialog);
-			panel.AddComponent<Animator>();
-			var text = Child("DialogText", panel).AddComponent<TextMeshProUGUI>();
-			text.gameObject.AddComponent<DialogScaler>().sizes.Add(new FontSizePerResolutionDialogView { MinResolution = 0, MaxResolution = 10000, FontSize = 40, FontSizeSmall = 30 });
-			var next = Child("NextButton", panel);
-			next.AddComponent<Image>();
-
-			var view = dialog.AddComponent<DialogView>();
-			view.CharacterOne = Child("CharacterOne", dialog).AddComponent<Image>();
-			view.CharacterTwo = Child("CharacterTwo", dialog).AddComponent<Image>();
-			view.CharacterOneName_Panel = Child("CharacterOneName", dialog);
-			view.CharacterOneName_Panel.AddComponent<Animator>();
-			Child("CharacterOneName_Text", view.CharacterOneName_Panel).AddComponent<Text>();
-			view.DialogPanel = panel;
-			view.Dialog_Image = Child("Dialog_Image", panel).AddComponent<Image>();
-			view.DialogText = text;
-			view.NextButton = next.AddComponent<Button>();
-			view.CharacterHighlightColor = Color.white;
-			view.CharacterSaturateColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 		}
 
 		static GameObject Child(string name, GameObject parent)

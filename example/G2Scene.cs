@@ -22,6 +22,7 @@ namespace Calvoto.Example
 			var canvas = Child("MainCanvas", camera);
 			canvas.tag = "MainCanvas";
 			canvas.AddComponent<Canvas>();
+			canvas.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1920, 1080);
 			canvas.AddComponent<Animator>().enabled = false;
 
 			var assertion = Child("AssertionLine", canvas).AddComponent<AssertionLineView>();
@@ -56,7 +57,7 @@ namespace Calvoto.Example
 				rule.gameObject.SetActive(false);
 			}
 
-			var dialog = Dialog(canvas);
+			var dialog = G0Scene.Dialog(canvas);
 
 			var remaining = Child("RemainingBinders", canvas).AddComponent<RemainingBinderView>();
 			remaining.TimeSinceLaunchText = Text("TimeText", remaining.gameObject);
@@ -122,25 +123,6 @@ namespace Calvoto.Example
 			Resources.Register("Sprites/G2/Adversary", Game.Sprite("Adversary"));
 			foreach (var music in new[] { "Music/G2/Main_Theme", "Music/G2/Tension" })
 				Resources.Register(music, new AudioClip { name = music });
-		}
-
-		static DialogView Dialog(GameObject canvas)
-		{
-			var dialog = Child("DialogView", canvas);
-			var panel = Child("DialogPanel", dialog);
-			panel.AddComponent<Animator>();
-			var view = dialog.AddComponent<DialogView>();
-			view.CharacterOne = Character("CharacterOne", dialog);
-			view.CharacterTwo = Character("CharacterTwo", dialog);
-			view.DialogPanel = panel;
-			view.Dialog_Image = Child("Dialog_Image", panel).AddComponent<Image>();
-			view.DialogText = Text("DialogText", panel);
-			var next = Child("NextButton", panel);
-			next.AddComponent<Image>();
-			view.NextButton = next.AddComponent<Button>();
-			view.CharacterHighlightColor = Color.white;
-			view.CharacterSaturateColor = new Color(0.5f, 0.5f, 0.5f, 1f);
-			return view;
 		}
 
 		static GameObject Child(string name, GameObject parent)

@@ -10,7 +10,6 @@ using Menu.model;
 using Scripts.Common.dialog;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -20,8 +19,6 @@ public class MenuG0Tests
 	static IMainModel Boot()
 	{
 		Game.Boot(AppContext.BaseDirectory.TrimEnd('/', '\\'), Directory.CreateTempSubdirectory("calvoto-menu").FullName);
-		SceneManager.Register(3, "G1", () => new GameObject("G1 stand-in"));
-		SceneManager.Register(4, "G2", () => new GameObject("G2 stand-in"));
 		return Game.MenuContext.injectionBinder.GetInstance<IMainModel>();
 	}
 
@@ -65,7 +62,7 @@ public class MenuG0Tests
 		Assert.Equal(expected, shown);
 		Assert.Equal(1, model.CurrentChapterId);
 		Assert.Null(Host.Find("MainCanvas"));
-		Assert.NotNull(Host.Find("G1 stand-in"));
+		Assert.NotNull(Host.Find("G1Camera"));
 		Assert.Equal(MenuStateEnum.InGame, CalvotoCameras.State);
 		Assert.Equal(0, model.SaveChapterId);
 		Assert.Empty(Host.Exceptions);
@@ -80,7 +77,7 @@ public class MenuG0Tests
 		model.WinGame();
 		Assert.Equal(2, model.CurrentChapterId);
 		Assert.NotNull(Host.Find("MainCanvas"));
-		Assert.Null(Host.Find("G1 stand-in"));
+		Assert.Null(Host.Find("G1Camera"));
 		Assert.Equal(2, model.SaveChapterId);
 
 		model.ForceNextChapter = model.GetChapter(1);
@@ -92,7 +89,7 @@ public class MenuG0Tests
 		model.FlowType = GameFlowType.Chapter;
 		model.WinGame();
 		Assert.Equal(MenuStateEnum.Menu, CalvotoCameras.State);
-		Assert.Null(Host.Find("G1 stand-in"));
+		Assert.Null(Host.Find("G1Camera"));
 		Assert.True(Host.Find("MenuContextView").activeSelf);
 
 		model.FlowType = GameFlowType.Story;
