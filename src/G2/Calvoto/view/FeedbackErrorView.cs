@@ -11,7 +11,6 @@ namespace G2.Calvoto.view
         {
             Feedback.SetActive(false);
             Feedback.SetActive(true);
-            Singleton<MusicManager>.Instance.LaunchSound(SoundsEnum.G2_SelectionRegle_Erreur);
             Debug.Log("No paragraph selected (view)");
         }
     }

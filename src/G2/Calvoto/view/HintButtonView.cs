@@ -31,7 +31,6 @@ namespace G2.Calvoto.view
                 Debug.Log("Hint not available yet");
                 return;
             }
-            Singleton<MusicManager>.Instance.LaunchSound(SoundsEnum.G2_HintClic);
             timer = Delay;
             Click.Dispatch();
         }
