@@ -77,14 +77,14 @@ namespace Calvoto.Example
 			return view;
 		}
 
-		static GameObject Child(string name, GameObject parent)
+		internal static GameObject Child(string name, GameObject parent)
 		{
 			var go = new GameObject(name);
 			go.transform.SetParent(parent.transform);
 			return go;
 		}
 
-		static Image Character(string name, GameObject parent)
+		internal static Image Character(string name, GameObject parent)
 		{
 			var character = Child(name, parent);
 			character.AddComponent<Animator>();

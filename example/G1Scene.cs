@@ -6,6 +6,7 @@ using G1.Calvoto.view.graph;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using static Calvoto.Example.G0Scene;
 
 namespace Calvoto.Example
 {
@@ -107,13 +108,6 @@ namespace Calvoto.Example
 				Resources.Register("Sprites/G1/" + sprite, Game.Sprite(sprite));
 			foreach (var music in new[] { "Music/G1/G1_Theme", "Music/G1/G1_Tension" })
 				Resources.Register(music, new AudioClip { name = music });
-		}
-
-		static GameObject Child(string name, GameObject parent)
-		{
-			var go = new GameObject(name);
-			go.transform.SetParent(parent.transform);
-			return go;
 		}
 	}
 }

@@ -5,6 +5,7 @@ using G2.Calvoto.view.go;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using static Calvoto.Example.G0Scene;
 
 namespace Calvoto.Example
 {
@@ -125,23 +126,9 @@ namespace Calvoto.Example
 				Resources.Register(music, new AudioClip { name = music });
 		}
 
-		static GameObject Child(string name, GameObject parent)
-		{
-			var go = new GameObject(name);
-			go.transform.SetParent(parent.transform);
-			return go;
-		}
-
 		static TextMeshProUGUI Text(string name, GameObject parent)
 		{
 			return Child(name, parent).AddComponent<TextMeshProUGUI>();
-		}
-
-		static Image Character(string name, GameObject parent)
-		{
-			var character = Child(name, parent);
-			character.AddComponent<Animator>();
-			return character.AddComponent<Image>();
 		}
 
 		static GameObject Icon(string name, GameObject parent)
