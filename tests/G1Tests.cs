@@ -136,16 +136,23 @@ public class G1Tests
 		Assert.Equal("Ce mot n'est pas un mot-clé.", Dialog());
 		Assert.Equal((Color32)colours.Disabled, LinkColour("vent"));
 		Assert.False(Host.Find("ComplexityPanel").activeSelf);
+		EndDialog();
 
-		Play("link ArticleText énergie");
+		Play("link ArticleText énergie", "link ArticleText vent", "wait 0.5");
+		Assert.Equal("Ce mot n'est pas un mot-clé.", Dialog());
+		EndDialog();
+
 		Assert.True(Host.Find("ComplexityPanel").activeSelf);
 		Assert.Equal("énergie", Host.Find("SelectedWord").GetComponent<TextMeshProUGUI>().text);
 		Play("slide ComplexitySlider 0.25");
 		Assert.Equal((Color32)colours.GetLerped(0.25f), LinkColour("énergie"));
+		Assert.NotEqual((Color32)colours.GetLerped(0.25f), LinkColour("vent"));
 
 		Play("click ComplexityValidate", "wait 0.2");
+		Assert.Equal(new[] { model.GetKeyword(1u) }, model.KeywordsFound);
 		Assert.Equal((Color32)colours.GetLerped(model.GetKeyword(1u).MediumComplexity), LinkColour("énergie"));
 		Assert.Equal((Color32)colours.Default, LinkColour("éoliennes"));
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]

@@ -34,8 +34,6 @@ namespace G1.Calvoto.command
                 return;
             }
 
-            model.CurrentSelectedKeyword = link;
-
             if (keyword == null)
             {
                 Debug.Log("Not a keyword: " + link.GetLinkText());
@@ -45,6 +43,7 @@ namespace G1.Calvoto.command
                 return;
             }
 
+            model.CurrentSelectedKeyword = link;
             model.KeywordSelected = true;
             model.ComplexitySelected = false;
             model.PosComplexityPanel = CalvotoCameras.GameCamera.ScreenToWorldPoint(Input.mousePosition);
