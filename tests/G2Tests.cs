@@ -70,8 +70,12 @@ public class G2Tests
 		Assert.True(Host.Find("Achievements").activeSelf);
 		Assert.Equal("0 / 3", Text("ErrorsText"));
 		Assert.Equal("2", Text("MajorFoundText"));
+		var sprint = Text("SprintText");
 		Script.Run(new[] { "click AchievementsClose" });
 		Assert.Equal(4, main.CurrentChapterId);
+		Assert.Equal(0, main.Config.MaxErrorsG2);
+		Assert.InRange(main.Config.MinTimeG2, 1f, 3599f);
+		Assert.StartsWith(Mathf.FloorToInt(main.Config.MinTimeG2) + "s / ", sprint);
 		Assert.Null(Host.Find("G2Camera"));
 	}
 

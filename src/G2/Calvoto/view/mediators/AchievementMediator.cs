@@ -22,6 +22,8 @@ namespace G2.Calvoto.view.mediators
         [Inject]
         public strange.extensions.injector.api.IInjectionBinder injectionBinder { get; set; }
 
+        private AchievementModel achievements;
+
         public override void OnRegister()
         {
             view.CloseButtonClickSignal.AddListener(onCloseButtonClick);
@@ -45,11 +47,17 @@ namespace G2.Calvoto.view.mediators
             {
                 Debug.Log("There's no main model in the context " + e.Message);
             }
-            if (mainModel != null) mainModel.WinGame();
+            if (mainModel != null)
+            {
+                mainModel.UpdateMinG2Time(achievements.CurrentTime);
+                mainModel.UpdateMaxG2Errors(achievements.CurrentErrors);
+                mainModel.WinGame();
+            }
         }
 
         private void onFeedAchievements(AchievementModel achievementModel)
         {
+            achievements = achievementModel;
             view.Active = true;
             view.Achievements = achievementModel;
         }
