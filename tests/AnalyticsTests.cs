@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using Calvoto.Example;
 using Common.analytics;
+using Menu.model.xml;
 using Newtonsoft.Json.Linq;
 using TinCanUnity;
 using UnityEngine;
@@ -9,27 +11,34 @@ using Xunit;
 [Collection("engine")]
 public class AnalyticsTests
 {
-	[Fact]
-	public void HACallsAreSavedAsXApiStatementsWithTheActorOfTheAnonymitySetting()
+	/// <summary>Starts the menu on a new save, with the analytics setting saved in PlayerPrefs if given, and returns the statements of the session.</summary>
+	static JArray Session(int? useAnalytics)
 	{
 		Host.Reset();
 		Application.persistentDataPath = Directory.CreateTempSubdirectory("calvoto-analytics").FullName;
 		string file = Path.Combine(Application.persistentDataPath, "calvoto-statements.json");
 		LearningAnalytics.SaveLocal();
 		File.Delete(file);
-		string player = "player-" + Guid.NewGuid().ToString("N");
+		if (useAnalytics.HasValue)
+		{
+			PlayerPrefs.SetInt(CalvotoConfig.PLAYERPREFS_ISWEAKANONYM, useAnalytics.Value);
+			PlayerPrefs.Save();
+		}
+		LearningAnalytics.currentUserID = null;
 
-		HA.I.SetPlayerName(player);
-		LearningAnalytics.isWeakAnonym = false;
+		Game.Boot(AppContext.BaseDirectory.TrimEnd('/', '\\'), Application.persistentDataPath);
 		HA.I.CalvotoNextChapter("G0_Intro", "G1_Keywords");
-		LearningAnalytics.isWeakAnonym = true;
 		HA.I.CalvotoClickOnRule(3, 1, 7, true, false);
 		HA.I.CalvotoClickOnHint(4);
 		HA.I.CalvotoClickOnHint(5);
-		LearningAnalytics.isWeakAnonym = false;
 		LearningAnalytics.SaveLocal();
+		return JArray.Parse(File.ReadAllText(file));
+	}
 
-		JArray saved = JArray.Parse(File.ReadAllText(file));
+	[Fact]
+	public void HACallsAreSavedAsXApiStatementsWithTheActorOfTheAnonymitySetting()
+	{
+		JArray saved = Session(null);
 		Assert.Equal(5, saved.Count);
 		const string ext = "http://games-studio.example/xapi/extension/";
 		Assert.Equal("http://activitystrea.ms/schema/1.0/start", (string)saved[0]["verb"]["id"]);
@@ -46,6 +55,10 @@ public class AnalyticsTests
 		Assert.Equal("G1_Keywords", (string)chapter["object"]["definition"]["extensions"][ext + "next-chapter-name"]);
 		Assert.NotNull(chapter["timestamp"]);
 
+		saved = Session(1);
+		string player = SystemInfo.deviceUniqueIdentifier;
+		Assert.Equal(5, saved.Count);
+		Assert.Equal(player, (string)saved[0]["actor"]["name"]);
 		JToken rule = saved[2];
 		Assert.Equal(player, (string)rule["actor"]["name"]);
 		Assert.Equal("mailto:" + player + "@calvoto.games-studio.example", (string)rule["actor"]["mbox"]);

@@ -28,6 +28,7 @@ namespace Menu.model
 			config = CalvotoConfig.Load();
 			CalvotoCameras.MenuContextView = contextView;
 			configSignal.Dispatch(config);
+			TinCanUnity.LearningAnalytics.isWeakAnonym = PlayerPrefs.GetInt(CalvotoConfig.PLAYERPREFS_ISWEAKANONYM) == 1;
 			Common.analytics.HA.I.SetPlayerName(SystemInfo.deviceUniqueIdentifier);
 		}
 
