@@ -109,7 +109,7 @@ namespace TMPro
                         var linkText = new char[chars.Count - linkFirst];
                         for (int c = 0; c < linkText.Length; c++)
                             linkText[c] = chars[linkFirst + c].character;
-                        links.Add(new TMP_LinkInfo(this, linkFirst, linkText.Length, linkId, new string(linkText)));
+                        links.Add(new TMP_LinkInfo(this, linkFirst, linkText.Length, new string(linkText)));
                         linkId = null;
                     }
                     else if (lower.StartsWith("color=") || lower[0] == '#')

@@ -31,21 +31,14 @@ namespace TMPro
         public TMP_Text textComponent;
         public int linkTextfirstCharacterIndex;
         public int linkTextLength;
-        string linkID;
         string linkText;
 
-        internal TMP_LinkInfo(TMP_Text textComponent, int first, int length, string id, string text)
+        internal TMP_LinkInfo(TMP_Text textComponent, int first, int length, string text)
         {
             this.textComponent = textComponent;
             linkTextfirstCharacterIndex = first;
             linkTextLength = length;
-            linkID = id;
             linkText = text;
-        }
-
-        public string GetLinkID()
-        {
-            return linkID;
         }
 
         public string GetLinkText()

@@ -4,8 +4,6 @@ namespace TMPro
     [System.Flags]
     public enum TMP_VertexDataUpdateFlags
     {
-        None = 0x0,
-        Colors32 = 0x10,
-        All = 0xFF
+        Colors32 = 0x10
     }
 }

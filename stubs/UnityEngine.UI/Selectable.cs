@@ -5,14 +5,8 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour
     {
-        bool m_Interactable = true;
-
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-
         public virtual bool IsInteractable()
         {
-            if (!m_Interactable)
-                return false;
             for (Transform t = transform; t != null; t = t.parent)
             {
                 CanvasGroup group = t.GetComponent<CanvasGroup>();

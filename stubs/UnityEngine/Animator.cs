@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Animator (no clips: it records the state played and triggers set, and runs host-declared animation events).
+// Stand-in for the Unity engine: Animator (no clips: it runs host-declared animation events for the states played and triggers set).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,11 +10,7 @@ namespace UnityEngine
 
     public sealed class Animator : Behaviour
     {
-        private readonly HashSet<string> triggers = new HashSet<string>();
         private readonly List<(string key, string function)> events = new List<(string, string)>();
-
-        public string State { get; private set; }
-        public IReadOnlyCollection<string> Triggers { get { return triggers; } }
 
         public void AddEvent(string stateOrTrigger, string function) { events.Add((stateOrTrigger, function)); }
 
@@ -22,17 +18,15 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
-            State = stateName;
             Fire(stateName);
         }
 
         public void SetTrigger(string name)
         {
-            triggers.Add(name);
             Fire(name);
         }
 
-        public void ResetTrigger(string name) { triggers.Remove(name); }
+        public void ResetTrigger(string name) { }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
 

@@ -24,8 +24,6 @@ namespace UnityEngine
 
         public void Stop() { playing = false; }
 
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             if (!isActiveAndEnabled) { Debug.LogWarning("Can not play a disabled audio source"); return; }

@@ -13,8 +13,6 @@ namespace UnityEngine
         private RectTransform _transform;
         private bool _active = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;

@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        public float w;
 
         public static Quaternion identity { get { return new Quaternion { w = 1f }; } }
     }

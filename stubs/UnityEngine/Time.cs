@@ -10,7 +10,6 @@ namespace UnityEngine
 
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float time { get { return (float)now; } }
         public static float timeSinceLevelLoad { get { return (float)sinceLoad; } }
         public static int frameCount { get; internal set; }
 

@@ -17,9 +17,7 @@ namespace strange.extensions.injector.api
 
     public interface IInjectionBinder
     {
-        IInjectionBinding Bind<T>();
         T GetInstance<T>();
-        T GetInstance<T>(object name);
     }
 
     public interface ICrossContextInjectionBinder : IInjectionBinder {}
@@ -90,8 +88,6 @@ namespace strange.extensions.injector.impl
         }
 
         public T GetInstance<T>() { return (T)GetInstance(typeof(T), null); }
-
-        public T GetInstance<T>(object name) { return (T)GetInstance(typeof(T), name); }
 
         internal object GetInstance(Type key, object name)
         {

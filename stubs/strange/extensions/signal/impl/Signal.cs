@@ -27,11 +27,6 @@ namespace strange.extensions.signal.impl
             entries.RemoveAll(e => e.listener.Equals(listener));
         }
 
-        public void RemoveAllListeners()
-        {
-            entries.Clear();
-        }
-
         internal List<Delegate> Take()
         {
             var taken = new List<Delegate>();
@@ -68,7 +63,6 @@ namespace strange.extensions.signal.impl
     public class Signal<T> : BaseSignal
     {
         public void AddListener(Action<T> callback) { Add(callback, false); }
-        public void AddOnce(Action<T> callback) { Add(callback, true); }
         public void RemoveListener(Action<T> callback) { Remove(callback); }
 
         public void Dispatch(T t)
@@ -82,7 +76,6 @@ namespace strange.extensions.signal.impl
     public class Signal<T, U> : BaseSignal
     {
         public void AddListener(Action<T, U> callback) { Add(callback, false); }
-        public void AddOnce(Action<T, U> callback) { Add(callback, true); }
         public void RemoveListener(Action<T, U> callback) { Remove(callback); }
 
         public void Dispatch(T t, U u)
@@ -95,10 +88,6 @@ namespace strange.extensions.signal.impl
 
     public class Signal<T, U, V> : BaseSignal
     {
-        public void AddListener(Action<T, U, V> callback) { Add(callback, false); }
-        public void AddOnce(Action<T, U, V> callback) { Add(callback, true); }
-        public void RemoveListener(Action<T, U, V> callback) { Remove(callback); }
-
         public void Dispatch(T t, U u, V v)
         {
             foreach (Action<T, U, V> a in Take())
