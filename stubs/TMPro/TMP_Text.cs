@@ -90,7 +90,7 @@ namespace TMPro
             var links = new List<TMP_LinkInfo>();
             var colors = new Stack<Color32>();
             Color32 current = color;
-            string linkId = null;
+            bool inLink = false;
             int linkFirst = 0;
             for (int i = 0; i < s.Length; i++)
             {
@@ -101,16 +101,16 @@ namespace TMPro
                     string lower = tag.ToLowerInvariant();
                     if (lower.StartsWith("link="))
                     {
-                        linkId = tag.Substring(5).Trim('"', '\'');
+                        inLink = true;
                         linkFirst = chars.Count;
                     }
-                    else if (lower == "/link" && linkId != null)
+                    else if (lower == "/link" && inLink)
                     {
                         var linkText = new char[chars.Count - linkFirst];
                         for (int c = 0; c < linkText.Length; c++)
                             linkText[c] = chars[linkFirst + c].character;
                         links.Add(new TMP_LinkInfo(this, linkFirst, linkText.Length, new string(linkText)));
-                        linkId = null;
+                        inLink = false;
                     }
                     else if (lower.StartsWith("color=") || lower[0] == '#')
                     {
