@@ -14,7 +14,6 @@ public class AnalyticsTests
 	/// <summary>Starts the menu on a new save, with the analytics setting saved in PlayerPrefs if given, and returns the statements of the session.</summary>
 	static JArray Session(int? useAnalytics)
 	{
-		Host.Reset();
 		Application.persistentDataPath = Directory.CreateTempSubdirectory("calvoto-analytics").FullName;
 		string file = Path.Combine(Application.persistentDataPath, "calvoto-statements.json");
 		LearningAnalytics.SaveLocal();
