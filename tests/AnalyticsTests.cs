@@ -70,5 +70,12 @@ public class AnalyticsTests
 		Assert.True((bool)ruleExtensions[ext + "sucess"]);
 		Assert.Equal("4", (string)saved[3]["object"]["definition"]["extensions"][ext + "binder-id"]);
 		Assert.Equal("5", (string)saved[4]["object"]["definition"]["extensions"][ext + "binder-id"]);
+
+		JObject device = LearningAnalyticsStatementsCalvoto.CalvotoStartChapter("G1_Keywords").context.extensions;
+		Assert.Equal(SystemInfo.deviceModel, (string)device[StatementsExtensionIDs.DEVICE_MODEL_EXTENSION.uri.ToString()]);
+		LearningAnalytics.isWeakAnonym = false;
+		device = LearningAnalyticsStatementsCalvoto.CalvotoStartChapter("G1_Keywords").context.extensions;
+		Assert.Null(device[StatementsExtensionIDs.DEVICE_NAME_EXTENSION.uri.ToString()]);
+		Assert.Equal(LATools.HashSHA256(SystemInfo.deviceModel, LearningAnalytics.hashKeyForDeviceID), (string)device[StatementsExtensionIDs.DEVICE_MODEL_HASHED_EXTENSION.uri.ToString()]);
 	}
 }

@@ -15,6 +15,7 @@ using Xunit;
 public class G2Tests
 {
 	const string B101 = "link ArticleContent Le maire a promis 300 places de parking, puis 30 dans le même discours.";
+	const string B102 = "link ArticleContent Un internaute anonyme dit avoir lu l'arrêté interdisant les vélos.";
 	const string B201 = "link ArticleContent L'interdiction serait prouvée par un document que personne n'a vu.";
 
 	IMainModel main;
@@ -58,6 +59,8 @@ public class G2Tests
 	{
 		var model = Boot();
 
+		Script.Run(new[] { B102, "wait 1", "click Rule1", "click SubRule11" });
+		Play();
 		Script.Run(new[] { B101, "wait 1", "click Rule2", "click SubRule21" });
 		Assert.Contains(model.GetBinder(101u), model.FoundBinders);
 		Assert.True(Host.Find("FeedbackSuccessMajor").activeSelf);
@@ -70,6 +73,7 @@ public class G2Tests
 		Assert.True(Host.Find("Achievements").activeSelf);
 		Assert.Equal("0 / 3", Text("ErrorsText"));
 		Assert.Equal("2", Text("MajorFoundText"));
+		Assert.True(Host.Find("BindersMedal").activeSelf);
 		var sprint = Text("SprintText");
 		Script.Run(new[] { "click AchievementsClose" });
 		Assert.Equal(4, main.CurrentChapterId);

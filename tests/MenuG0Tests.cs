@@ -10,6 +10,7 @@ using Menu.model;
 using Scripts.Common.dialog;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -65,6 +66,38 @@ public class MenuG0Tests
 		Assert.NotNull(Host.Find("G1Camera"));
 		Assert.Equal(MenuStateEnum.InGame, CalvotoCameras.State);
 		Assert.Equal(0, model.SaveChapterId);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void G0SceneWithoutTheMenuPlaysTheDialogFileOfItsName()
+	{
+		Host.Reset();
+		Application.dataPath = Application.persistentDataPath = Directory.CreateTempSubdirectory("calvoto-g0").FullName;
+		Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "XML"));
+		File.WriteAllText(Path.Combine(Application.dataPath, "Resources", "XML", "G0_Alone.xml"), "<DialogsModel><Background>Rue</Background><Sequences><Sequence><Id>0</Id><Actions>"
+			+ "<Action><Type>UnblockClicks</Type><Delay>-1</Delay></Action>"
+			+ "<Action><Type>Text</Type><Element>CharacterTwo</Element><AnimationName>Talk</AnimationName><SpriteLocation>Sprites/Characters/Calvoto_Smile</SpriteLocation>"
+			+ "<Texts><Text>Un</Text><Text>Deux</Text></Texts></Action></Actions></Sequence></Sequences>"
+			+ "<Characters><Character><Id>2</Id><Name>Calvoto</Name></Character></Characters></DialogsModel>");
+		SceneManager.Register(2, "G0_Alone", G0Scene.Build);
+		SceneManager.LoadScene(2);
+
+		Assert.Equal("Rue", Host.Find("Background").GetComponent<Image>().sprite.name);
+		var text = Host.Find("DialogText").GetComponent<TextMeshProUGUI>();
+		Host.Run(1f);
+		Assert.Equal("Un", text.text);
+		Host.Click(Host.Find("Dialog_Image"));
+		var character = Host.Find("CharacterTwo").GetComponent<Image>();
+		float lowest = 1f;
+		for (int i = 0; i < 60; i++)
+		{
+			Host.Frame();
+			lowest = Math.Min(lowest, character.color.a);
+		}
+		Assert.Equal("Deux", text.text);
+		Assert.True(lowest <= 0f);
+		Assert.True(character.color.a >= 0.99f);
 		Assert.Empty(Host.Exceptions);
 	}
 

@@ -596,14 +596,14 @@ namespace TinCanUnity
             context.extensions = new JObject();
             context.extensions.Add(StatementsExtensionIDs.DEVICE_TYPE_EXTENSION.uri.ToString(), SystemInfo.deviceType.ToString());
             context.extensions.Add(StatementsExtensionIDs.OS_EXTENSION.uri.ToString(), SystemInfo.operatingSystem);
-            if (!LearningAnalytics.isWeakAnonym)
+            if (LearningAnalytics.isWeakAnonym)
             {
                 context.extensions.Add(StatementsExtensionIDs.DEVICE_MODEL_EXTENSION.uri.ToString(), SystemInfo.deviceModel);
                 context.extensions.Add(StatementsExtensionIDs.DEVICE_NAME_EXTENSION.uri.ToString(), SystemInfo.deviceName);
             }
             else
             {
-                context.extensions.Add(StatementsExtensionIDs.DEVICE_MODEL_HASHED_EXTENSION.uri.ToString(), LATools.HashSHA256(SystemInfo.deviceName, LearningAnalytics.hashKeyForDeviceID));
+                context.extensions.Add(StatementsExtensionIDs.DEVICE_MODEL_HASHED_EXTENSION.uri.ToString(), LATools.HashSHA256(SystemInfo.deviceModel, LearningAnalytics.hashKeyForDeviceID));
                 context.extensions.Add(StatementsExtensionIDs.DEVICE_NAME_HASHED_EXTENSION.uri.ToString(), LATools.HashSHA256(SystemInfo.deviceName, LearningAnalytics.hashKeyForDeviceID));
             }
 

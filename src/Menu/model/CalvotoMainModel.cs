@@ -45,7 +45,7 @@ namespace Menu.model
 			set
 			{
 				Screen.SetResolution(value.width, value.height, true);
-				saveConfig();
+				saveConfig(value);
 			}
 		}
 		
@@ -81,9 +81,9 @@ namespace Menu.model
 
 		public int ChapterCount { get { return config.Chapters.Count; } }
 
-		private void saveConfig()
+		private void saveConfig(Resolution resolution)
 		{
-			config.Resolution = Resolution.width + "x" + Resolution.height;
+			config.Resolution = resolution.width + "x" + resolution.height;
 			config.Save();
 			
 			configSignal.Dispatch(config);

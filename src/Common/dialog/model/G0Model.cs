@@ -2,6 +2,7 @@ using Common.dialog.model.xml;
 using strange.extensions.context.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Menu.model;
 using strange.extensions.injector.api;
 using strange.extensions.injector.impl;
@@ -38,6 +39,10 @@ namespace Common.dialog.model
             if (mainModel != null)
             {
                 dialogsModel = DialogsModel.Load(mainModel.GetCurrentChapter().DialogXmlFile);
+            }
+            else
+            {
+                dialogsModel = DialogsModel.Load(SceneManager.GetActiveScene().name);
             }
 
             Debug.Log("Dialog G0 model loaded ");

@@ -49,6 +49,7 @@ namespace Common.dialog.view
 			if (_group == null)
 				_group = gameObject.AddComponent<CanvasGroup>();
 			_group.alpha = 0;
+			_minSize = int.MaxValue;
 
 			foreach (TextMeshProUGUI txt in TMP_To_Check)
 			{

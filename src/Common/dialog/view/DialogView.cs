@@ -242,7 +242,7 @@ namespace Common.dialog.view
                                         clickable.OnPointerClick(null);
                                     }
 
-                                    Destroy(_currentHighlight);
+                                    Destroy(_currentHighlight.gameObject);
                                     _currentHighlight = null;
 
                                     _currentHighlighted = null;
@@ -301,7 +301,7 @@ namespace Common.dialog.view
 
             for (int currentCharIndex = startI; currentCharIndex < endI; currentCharIndex++)
             {
-                if (currentCharIndex > textInfo.characterCount)
+                if (currentCharIndex >= textInfo.characterCount)
                 {
                     Debug.Log("BUG alpha des dialogs!");
                     continue;
@@ -541,10 +541,10 @@ namespace Common.dialog.view
                     break;
                 case ActionTypeEnum.BlockClicks:
                     _blockClicks(act, true);
-                    break;
+                    return;
                 case ActionTypeEnum.UnblockClicks:
                     _blockClicks(act, false);
-                    break;
+                    return;
             }
 			
 			if (act.Delay == -1)
@@ -658,6 +658,7 @@ namespace Common.dialog.view
 		/// <returns></returns>
 		private IEnumerator OnDialogAnimationComplete()
         {
+            yield return null;
             while (DialogPanel.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
             {
                 yield return null;
@@ -762,7 +763,7 @@ namespace Common.dialog.view
 
             if (currentAction.SpriteLocation != null)
             {
-                _changeCharacter(currentAction);
+                StartCoroutine(_changeCharacter(currentAction));
             }
 		}
 
@@ -944,6 +945,7 @@ namespace Common.dialog.view
 			if (img == null)
 			{
 				Debug.Log("Image for element type " + action.Element + " is null ");
+				isChangingChar = false;
 				yield break;
 			}
 			img.enabled = true;

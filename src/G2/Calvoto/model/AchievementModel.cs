@@ -17,7 +17,7 @@ namespace G2.Calvoto.model
 
         public bool NonCriticalBindersFound
         {
-            get { return (CurrentNonCriticalBinders > NonCriticalBindersToFind); }
+            get { return (CurrentNonCriticalBinders >= NonCriticalBindersToFind); }
         }
 
         public bool ErrorsOk

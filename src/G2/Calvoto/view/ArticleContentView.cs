@@ -35,6 +35,7 @@ namespace G2.Calvoto.view
         public void LaunchUpdateArticle(string articleContent, string providerName)
         {
             Debug.Log("Filling source text from " + providerName);
+            tmp.textInfo.linkInfo = new TMP_LinkInfo[0];
             tmp.text = articleContent;
             ProviderText.text = providerName;
         }

@@ -26,6 +26,7 @@ namespace Common.dialog.model.xml
             if (sequence == null)
             {
                 Debug.LogError("La sequence de dialogue avec l'ID : " + id + " n'existe pas !!!!!");
+                return null;
             }
             sequence.Characters = CharacterIds;
             return sequence;

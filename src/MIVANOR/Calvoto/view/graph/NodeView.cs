@@ -69,12 +69,12 @@ namespace G1.Calvoto.view.graph
 
             this.properties = this.GetComponent<NodeProperties>();
 
-            this.properties.LabelText.text = this._template.Label;
-
             this.properties.NodeHalfAlpha = nodeHalfAlpha;
             this.properties.WhiteCircleHalfAlpha = whiteCircleHalfAlpha;
 
             this.properties.DeserializeTemplate(template);
+
+            this.properties.LabelText.text = this.properties.Label;
 
             var localScale = (System.Math.Min(scale.x, scale.y)* 1f);
 
