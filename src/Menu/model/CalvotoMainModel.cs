@@ -19,7 +19,7 @@ namespace Menu.model
 
 		[Inject] public ConfigSignal configSignal                      { get; set; }
 		[Inject] public WinGameSignal winGameSignal                    { get; set; }
-		[Inject((object)ContextKeys.CONTEXT_VIEW)] public UnityEngine.GameObject	contextView { get; set; }
+		[Inject(ContextKeys.CONTEXT_VIEW)] public UnityEngine.GameObject	contextView { get; set; }
 
 		#endregion
 

@@ -78,7 +78,7 @@ namespace G1.Calvoto.command
         private void LaunchDialog()
         {
             articleSignal.Dispatch(-1, true);
-            controlDialogSignal.Dispatch(model.GetStartDialog(), new ResumeExecutionAfterDialog(finalizeExecution), this);
+            controlDialogSignal.Dispatch(model.GetStartDialog(), finalizeExecution, this);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace G1.Calvoto.view
 		public void articleUpdate (CalvotoArticle article, bool clickActive)
 		{
 			if (article != null)
-				view.RemainingKeyword = (int) article.RemainingKeywords;
+				view.RemainingKeyword = article.RemainingKeywords;
 		}
 	}
 }

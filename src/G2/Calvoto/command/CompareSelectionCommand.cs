@@ -103,7 +103,7 @@ namespace G2.Calvoto.command
                     inconsistencyFoundSignalMinor.Dispatch();
                 }
 
-                GameObject prefab = (Resources.Load("Feedbacks/InconsistencyG2_Particles") as GameObject);
+                GameObject prefab = Resources.Load("Feedbacks/InconsistencyG2_Particles") as GameObject;
 
                 GameObject flash = GameObject.FindGameObjectWithTag("Flash");
 
@@ -113,7 +113,7 @@ namespace G2.Calvoto.command
                
                 if (prefab != null)
                 {
-                    GameObject obj = (GameObject.Instantiate(prefab, Camera.main.ScreenToWorldPoint(Input.mousePosition), Quaternion.identity));
+                    GameObject obj = GameObject.Instantiate(prefab, Camera.main.ScreenToWorldPoint(Input.mousePosition), Quaternion.identity);
                     obj.transform.position = new Vector3(obj.transform.position.x, obj.transform.position.y, 0f);
                     obj.GetComponent<MoveScript>().MoveTo(new Vector3(4.5f, -1.1f, obj.transform.position.z), MoveScript.TypeMovement.StraigthVert, 1f);
                 }

@@ -27,12 +27,12 @@ namespace G2.Calvoto.command
             float time = 0f;
             time = this.model.FadeInTime();
             UnityEngine.Debug.Log("FadeIn time for startmusic : " + time);
-            Singleton<MusicManager>.Instance.LaunchMusic(this.model.MusicToLaunch(), (int)(AudioLayersEnum.Default), time, true);
+            Singleton<MusicManager>.Instance.LaunchMusic(this.model.MusicToLaunch(), (int)AudioLayersEnum.Default, time, true);
             
             if (this.model.SecondaryMusicToLaunch() != null && this.model.SecondaryMusicToLaunch() != string.Empty)
             {
-                Singleton<MusicManager>.Instance.LaunchMusic(this.model.SecondaryMusicToLaunch(), (int)(AudioLayersEnum.Secondary), time, false);
-                Singleton<MusicManager>.Instance.Mute(true, (int)(AudioLayersEnum.Secondary), 0f);
+                Singleton<MusicManager>.Instance.LaunchMusic(this.model.SecondaryMusicToLaunch(), (int)AudioLayersEnum.Secondary, time, false);
+                Singleton<MusicManager>.Instance.Mute(true, (int)AudioLayersEnum.Secondary, 0f);
             }
 
             this.model.CurrentSource = this.model.GetFirstSource;

@@ -56,7 +56,7 @@ namespace G2.Calvoto.view
 
                     if (prefabAsset != null)
                     {
-                        GameObject tmpTest = (GameObject)Instantiate(prefabAsset, Camera.main.ScreenToWorldPoint(Input.mousePosition), Quaternion.identity);
+                        GameObject tmpTest = Instantiate(prefabAsset, Camera.main.ScreenToWorldPoint(Input.mousePosition), Quaternion.identity);
                         tmpTest.transform.position = new Vector3(tmpTest.transform.position.x, tmpTest.transform.position.y, 0f);
                         tmpTest.GetComponent<MoveScript>().MoveTo(new Vector3(2.35f, -1.74f, tmpTest.transform.position.z), MoveScript.TypeMovement.StraigthHor, 1f);
                     }
@@ -129,7 +129,7 @@ namespace G2.Calvoto.view
             {
                 for (int i = 0; i < nbParticles; i++)
                 {
-                    GameObject tmpTest = (GameObject)Instantiate(prefabAsset, transform.position, Quaternion.identity);
+                    GameObject tmpTest = Instantiate(prefabAsset, transform.position, Quaternion.identity);
                     tmpTest.transform.SetParent(GameObject.FindGameObjectWithTag("MainCanvas").transform);
                     tmpTest.transform.localScale = Vector3.one;
                     tmpTest.transform.position = new Vector3(tmpTest.transform.position.x, tmpTest.transform.position.y, 89f);

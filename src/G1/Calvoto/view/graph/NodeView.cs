@@ -76,7 +76,7 @@ namespace G1.Calvoto.view.graph
 
             this.properties.LabelText.text = this.properties.Label;
 
-            var localScale = (System.Math.Min(scale.x, scale.y)* 1f);
+            var localScale = System.Math.Min(scale.x, scale.y);
 
             transform.localScale = new Vector3(localScale, localScale, 1f);
         }

@@ -45,7 +45,7 @@ namespace G2.Calvoto.view.mediators
 			hideElementSignal.Dispatch (SelectableElementType.SubRule);
 			view.Title = "Recherche : " + binder.ShortDescription;
 			view.Text = binder.QueryContent;
-			DelayAnimation.Instance.Wait (new ResumeAfterWaiting (_openView), 0.6f);
+			DelayAnimation.Instance.Wait (_openView, 0.6f);
 		}
 
 		public void dispatchClick()
