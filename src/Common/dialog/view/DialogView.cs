@@ -190,8 +190,7 @@ namespace Common.dialog.view
             _textDisplayDelay -= Time.deltaTime;
             if (_textDisplayDelay < 0)
             {
-                float overflow = _textDisplayDelay;
-                _textDisplayDelay = TextDisplaySpeed + overflow;
+                _textDisplayDelay += TextDisplaySpeed;
 
                 //Set right initial transparency on each char
                 if (isCharactersColorsSet == false)
@@ -314,7 +313,6 @@ namespace Common.dialog.view
 
                 index = textInfo.characterInfo[currentCharIndex].materialReferenceIndex;
                 vertexColors = textInfo.meshInfo[index].colors32;
-                int vertexIndex = textInfo.characterInfo[currentCharIndex].vertexIndex;
 
                 Color32 c;
                 if (currentCharactersColor.ContainsKey(currentCharIndex))//if the char has a color, reproduced, otherwise give the right color
@@ -462,10 +460,8 @@ namespace Common.dialog.view
 		    {
 		        if (act.MusicToLaunch != string.Empty)
 		        {
-		            var channel = 0;
-					 channel= act.Channel;
-					float fadeTime = 0;
-					fadeTime = act.FadeTime;
+		            var channel = act.Channel;
+					float fadeTime = act.FadeTime;
 					Debug.Log("<color=red>channel : " + channel + "</color>");
 					MusicManager.Instance.LaunchMusic(act.MusicToLaunch, channel, fadeTime, true);
 		        }
@@ -477,16 +473,12 @@ namespace Common.dialog.view
 
 			if (act.Mute != null)
 			{
-				var fadeTimeF = 0f;
-				fadeTimeF = act.FadeTime;
 				var muteValue = true;
 				if(act.Mute == "true")
 					muteValue = true;
 				else if(act.Mute == "false")
 					muteValue = false;
-				var channel = 1;
-				channel= act.Channel;
-				MusicManager.Instance.Mute(muteValue, channel, fadeTimeF);
+				MusicManager.Instance.Mute(muteValue, act.Channel, act.FadeTime);
 			}
 
             if (act.SoundToLaunch != null && act.SoundToLaunch != string.Empty)
@@ -1190,7 +1182,6 @@ namespace Common.dialog.view
 			var XDir = 1;
 			if (character.transform.localScale.x < 1)
 				XDir = -1;
-			var startLocalScale = character.transform.localScale;
 			var startColor = character.color;
 			while (true)
 			{
@@ -1258,7 +1249,6 @@ namespace Common.dialog.view
 			var XDir = 1;
 			if (character.transform.localScale.x < 1)
 				XDir = -1;
-			var startLocalScale = character.transform.localScale;
 			var startColor = character.color;
 			while (true)
 			{

@@ -47,8 +47,7 @@ namespace G1.Calvoto.command
             model.HasWon = false;
             launchIntroDialog.AddListener(LaunchDialog);
 
-            float fadeIn = 0f;
-            fadeIn = model.FadeInTime();
+            float fadeIn = model.FadeInTime();
 
             MusicManager.Instance.LaunchMusic(model.MusicToLaunch(), 0, fadeIn, false);
             if (model.SecondaryMusicToLaunch() != null && model.SecondaryMusicToLaunch() != string.Empty)

@@ -135,9 +135,7 @@ namespace G2.Calvoto.command
                     {
                         mute = false;
                     }
-                    float fade = 0f;
-                    fade = binder.FadeSecondaryMusic;
-                    Singleton<MusicManager>.Instance.Mute(mute, (int)AudioLayersEnum.Secondary, fade);
+                    Singleton<MusicManager>.Instance.Mute(mute, (int)AudioLayersEnum.Secondary, binder.FadeSecondaryMusic);
                 }
                 Singleton<MusicManager>.Instance.LaunchSound(SoundsEnum.G2_Reussite_Incoherence_Part1);
                 DelayAnimation.Instance.Wait(displayExplosion, 0.1f);

@@ -24,8 +24,7 @@ namespace G2.Calvoto.command
 
         public override void Execute()
         {
-            float time = 0f;
-            time = this.model.FadeInTime();
+            float time = this.model.FadeInTime();
             UnityEngine.Debug.Log("FadeIn time for startmusic : " + time);
             Singleton<MusicManager>.Instance.LaunchMusic(this.model.MusicToLaunch(), (int)AudioLayersEnum.Default, time, true);
             
