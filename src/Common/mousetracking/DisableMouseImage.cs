@@ -1,3 +1,4 @@
+using Menu.model.xml;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -7,9 +8,9 @@ namespace Common.mousetracking
     public class DisableMouseImage 
     {
         public static bool Enabled {
-            get {return PlayerPrefs.GetFloat("AideCurseur", 1f) == 1f;}
+            get {return PlayerPrefs.GetFloat(CalvotoConfig.PLAYERPREFS_AIDECURSEUR, 1f) == 1f;}
             set {
-                PlayerPrefs.SetFloat("AideCurseur", value ? 1f : 0f);
+                PlayerPrefs.SetFloat(CalvotoConfig.PLAYERPREFS_AIDECURSEUR, value ? 1f : 0f);
                 PlayerPrefs.Save();
             }
         }

@@ -49,11 +49,11 @@ namespace G1.Calvoto.command
 
             float fadeIn = model.FadeInTime();
 
-            MusicManager.Instance.LaunchMusic(model.MusicToLaunch(), 0, fadeIn, false);
+            MusicManager.Instance.LaunchMusic(model.MusicToLaunch(), (int)AudioLayersEnum.Default, fadeIn, false);
             if (model.SecondaryMusicToLaunch() != null && model.SecondaryMusicToLaunch() != string.Empty)
             {
-                MusicManager.Instance.LaunchMusic(model.SecondaryMusicToLaunch(), 1, fadeIn, true);
-                MusicManager.Instance.Mute(true, 1, 0);
+                MusicManager.Instance.LaunchMusic(model.SecondaryMusicToLaunch(), (int)AudioLayersEnum.Secondary, fadeIn, true);
+                MusicManager.Instance.Mute(true, (int)AudioLayersEnum.Secondary, 0);
             }
 
             keywordColorSignal.Dispatch(this.model.LevelColors);
