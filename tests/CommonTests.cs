@@ -331,7 +331,7 @@ public class CommonTests
 		var dialogs = DialogsModel.LoadPath(path);
 		Assert.Equal("Bureau", dialogs.Background);
 		var sequence = dialogs.GetDialog(0);
-		Assert.Equal("Altheia", sequence.GetCharacterId(1));
+		Assert.Equal("Altheia", sequence.GetCharacterName(1));
 		Assert.Equal(2, sequence.DialogActions.Count);
 		Assert.Equal(new[] { "Bonjour" }, sequence.DialogActions[0].Texts);
 		Assert.Equal(-1f, sequence.DialogActions[0].Delay);

@@ -29,7 +29,7 @@ namespace Common.dialog.command
 
         public void ResumeExecution(bool hasDialog)
         {
-            var nextSequence = model.HasNextSequence(sequence);
+            var nextSequence = model.GetNextSequence(sequence);
             if (nextSequence != null)
             {
                 runDialogSignal.Dispatch(nextSequence);

@@ -59,7 +59,7 @@ namespace Common.dialog.model
             }
         }
 
-        public DialogSequence HasNextSequence(DialogSequence sequence)
+        public DialogSequence GetNextSequence(DialogSequence sequence)
         {
             int pos = dialogsModel.DialogSequences.IndexOf(sequence);
 

@@ -5,6 +5,6 @@ namespace Common.dialog.model
     public interface IG0Model
     {
         DialogSequence FirstSequence { get; }
-        DialogSequence HasNextSequence(DialogSequence sequence);
+        DialogSequence GetNextSequence(DialogSequence sequence);
     }
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Common.dialog.view
 {
 	/// <summary>
-	/// Component to automatically adjust the size of a list of TMProGUI objects to the smallest size needed for one of them
+	/// Component to automatically adjust the size of a list of TextMeshProUGUI objects to the smallest size needed for one of them
 	/// </summary>
 	public class AutoSizeTMPFields : MonoBehaviour
 	{

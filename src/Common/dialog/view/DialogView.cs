@@ -840,42 +840,42 @@ namespace Common.dialog.view
 		//Return the image (of the gameObject if there is one) action from an Enum who past the value to stay away of the value in String
 		private UnityEngine.UI.Image _getImage (DialogElementEnum elementType)
 		{
-			UnityEngine.UI.Image elementGameObject;
+			UnityEngine.UI.Image elementImage;
 
 			switch (elementType)
 			{
 				case DialogElementEnum.CharacterOne:
-					elementGameObject = CharacterOne;
+					elementImage = CharacterOne;
 					break;
 				case DialogElementEnum.CharacterTwo:
-					elementGameObject = CharacterTwo;
+					elementImage = CharacterTwo;
 					break;
 				case DialogElementEnum.CharacterThree:
-					elementGameObject = CharacterThree;
+					elementImage = CharacterThree;
 					break;
                 case DialogElementEnum.CharacterFour:
-                    elementGameObject = CharacterFour;
+                    elementImage = CharacterFour;
                     break;
                 case DialogElementEnum.CalvotoOne:
-					elementGameObject = CalvotoCharOne;
+					elementImage = CalvotoCharOne;
 					break;
 				case DialogElementEnum.CalvotoTwo:
-					elementGameObject = CalvotoCharTwo;
+					elementImage = CalvotoCharTwo;
 					break;
 				case DialogElementEnum.CalvotoThree:
-					elementGameObject = CalvotoCharThree;
+					elementImage = CalvotoCharThree;
 					break;
 				case DialogElementEnum.CalvotoFour:
-					elementGameObject = CalvotoCharFour;
+					elementImage = CalvotoCharFour;
 					break;
 				case DialogElementEnum.Highlight:
-					elementGameObject = Highlight;
+					elementImage = Highlight;
 					break;
 				default:
 					return null;
 			}
 			
-			return elementGameObject;
+			return elementImage;
 		}
         #endregion
 
@@ -883,15 +883,15 @@ namespace Common.dialog.view
 
         private void _animationCharacter(DialogAction action)
 		{
-            var keyframe = _getGameObject(action.Element);
+            var elementGameObject = _getGameObject(action.Element);
 
-			if (keyframe == null)
+			if (elementGameObject == null)
 			{
 				Debug.Log("Image for element type " + action.Element + " is null ");
 				return;
 			}
 
-            ChangeAnimationCharacter(keyframe, action.AnimationName);
+            ChangeAnimationCharacter(elementGameObject, action.AnimationName);
 		}
 
         private void ChangeAnimationCharacter(GameObject character, string animationName)
@@ -1138,7 +1138,7 @@ namespace Common.dialog.view
 			//Display the name of the one talking: if the black panel is closed, we open it
 			if (CharacterOneName_Text != null && (action.Element == DialogElementEnum.CharacterOne || action.Element == DialogElementEnum.CharacterThree))
 			{
-					CharacterOneName_Text.text = currentSequence.GetCharacterId(characterIdResponsible);
+					CharacterOneName_Text.text = currentSequence.GetCharacterName(characterIdResponsible);
                     if (CharacterOneName_isOpen == false)
                     {
                         CharacterOneName_Panel.GetComponent<Animator>().SetTrigger("Open");
@@ -1152,7 +1152,7 @@ namespace Common.dialog.view
 			}
 			else if (CharacterTwoName_Text != null && (action.Element == DialogElementEnum.CharacterTwo || action.Element == DialogElementEnum.CharacterFour))
 			{
-						CharacterTwoName_Text.text = currentSequence.GetCharacterId(characterIdResponsible);
+						CharacterTwoName_Text.text = currentSequence.GetCharacterName(characterIdResponsible);
                         if (CharacterTwoName_isOpen == false)
                         {
                             CharacterTwoName_Panel.GetComponent<Animator>().SetTrigger("Open");

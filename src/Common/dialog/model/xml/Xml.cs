@@ -98,7 +98,7 @@ namespace Common.dialog.model.xml
 
         public string TitleText;
         #region Methods
-        public string GetCharacterId(int id)
+        public string GetCharacterName(int id)
         {
             if (Characters == null) return string.Empty;
             return Characters.Find(i => i.Id == id).Name;
