@@ -34,7 +34,7 @@ namespace G2.Calvoto.command
                 Singleton<MusicManager>.Instance.Mute(true, (int)AudioLayersEnum.Secondary, 0f);
             }
 
-            this.model.CurrentSource = this.model.GetFirstSource;
+            this.model.CurrentSource = this.model.FirstSource;
             assertionLineSignal.Dispatch(this.model.AssertionLine);
             setDialogSignal.Dispatch(this.model.GetIntroDialog());
             keywordColorSignal.Dispatch(this.model.KeywordColors);

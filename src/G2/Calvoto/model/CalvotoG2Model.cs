@@ -41,7 +41,7 @@ namespace G2.Calvoto.model
                 level = CalvotoG2Level.Load(mainModel.GetCurrentChapter().XmlFile);
                 dialogs = DialogsModel.Load(mainModel.GetCurrentChapter().DialogXmlFile);
             }
-            visitedSources.Add(GetFirstSource);
+            visitedSources.Add(FirstSource);
             Debug.Log("CalvotoG2Level loaded, sources : " + level.Sources.Count);
         }
 
@@ -55,7 +55,7 @@ namespace G2.Calvoto.model
             return level.Sources.Find(i => i.Id == id);
         }
 
-        public CalvotoSource GetFirstSource
+        public CalvotoSource FirstSource
         {
             get { return level.Sources[0]; }
         }
@@ -134,8 +134,8 @@ namespace G2.Calvoto.model
             }
             foundBinders.Clear();
             visitedSources.Clear();
-            visitedSources.Add(GetFirstSource);
-            CurrentSource = GetFirstSource;
+            visitedSources.Add(FirstSource);
+            CurrentSource = FirstSource;
         }
 
         public void ResetHolders()

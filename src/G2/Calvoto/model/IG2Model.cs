@@ -9,7 +9,7 @@ namespace G2.Calvoto.model
         List<CalvotoSource> Sources { get; }
         CalvotoSource GetSource(uint id);
 
-        CalvotoSource GetFirstSource { get; }
+        CalvotoSource FirstSource { get; }
 
         CalvotoSource CurrentSource { get; set; }
 

@@ -56,9 +56,9 @@ namespace G2.Calvoto.view
 
                     if (prefabAsset != null)
                     {
-                        GameObject tmpTest = Instantiate(prefabAsset, Camera.main.ScreenToWorldPoint(Input.mousePosition), Quaternion.identity);
-                        tmpTest.transform.position = new Vector3(tmpTest.transform.position.x, tmpTest.transform.position.y, 0f);
-                        tmpTest.GetComponent<MoveScript>().MoveTo(new Vector3(2.35f, -1.74f, tmpTest.transform.position.z), MoveScript.TypeMovement.StraigthHor, 1f);
+                        GameObject particle = Instantiate(prefabAsset, Camera.main.ScreenToWorldPoint(Input.mousePosition), Quaternion.identity);
+                        particle.transform.position = new Vector3(particle.transform.position.x, particle.transform.position.y, 0f);
+                        particle.GetComponent<MoveScript>().MoveTo(new Vector3(2.35f, -1.74f, particle.transform.position.z), MoveScript.TypeMovement.StraigthHor, 1f);
                     }
                     else
                     {
@@ -129,14 +129,14 @@ namespace G2.Calvoto.view
             {
                 for (int i = 0; i < nbParticles; i++)
                 {
-                    GameObject tmpTest = Instantiate(prefabAsset, transform.position, Quaternion.identity);
-                    tmpTest.transform.SetParent(GameObject.FindGameObjectWithTag("MainCanvas").transform);
-                    tmpTest.transform.localScale = Vector3.one;
-                    tmpTest.transform.position = new Vector3(tmpTest.transform.position.x, tmpTest.transform.position.y, 89f);
+                    GameObject particle = Instantiate(prefabAsset, transform.position, Quaternion.identity);
+                    particle.transform.SetParent(GameObject.FindGameObjectWithTag("MainCanvas").transform);
+                    particle.transform.localScale = Vector3.one;
+                    particle.transform.position = new Vector3(particle.transform.position.x, particle.transform.position.y, 89f);
                     
-                    Vector3 tmpSpread = Random.insideUnitSphere * spreadRandom *10;
-                    tmpSpread = new Vector3(tmpSpread.x, tmpSpread.y, tmpTest.transform.position.z);
-                    tmpTest.GetComponent<MoveScript>().MoveTo(transform.position + tmpSpread, typeMovement, 2f);
+                    Vector3 spread = Random.insideUnitSphere * spreadRandom *10;
+                    spread = new Vector3(spread.x, spread.y, particle.transform.position.z);
+                    particle.GetComponent<MoveScript>().MoveTo(transform.position + spread, typeMovement, 2f);
                 }
                 if (majorExplosion)
                 {IconMajor.GetComponent<DelayAnimation>().LaunchDelayAnim("Highlight", 1.65f);

@@ -9,16 +9,16 @@ namespace G2.Calvoto.view.mediators
 		public FeedbackErrorView view { get; set; }
 
         [Inject]
-		public SubruleClickedErrorSignal showRulesSignal { get; set; }
+		public SubruleClickedErrorSignal subruleClickedErrorSignal { get; set; }
 
 		public override void OnRegister()
 		{	
-			showRulesSignal.AddListener (activateFeedback);
+			subruleClickedErrorSignal.AddListener (activateFeedback);
 		}
 
 		public override void OnRemove()
 		{	
-			showRulesSignal.RemoveListener (activateFeedback);
+			subruleClickedErrorSignal.RemoveListener (activateFeedback);
 		}
 
 		private void activateFeedback()

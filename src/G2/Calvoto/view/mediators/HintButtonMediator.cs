@@ -36,7 +36,7 @@ namespace G2.Calvoto.view.mediators
 			clickSignal.Dispatch(0, SelectableElementType.Hint);
 		}
 
-        public void ResetTimer(CalvotoSource osef)
+        public void ResetTimer(CalvotoSource source)
         {
             view.ResetTimer ();
         }
