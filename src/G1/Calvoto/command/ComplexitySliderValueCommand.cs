@@ -14,12 +14,12 @@ namespace G1.Calvoto.command
         public ICalvotoModel model { get; set; }
 
         [Inject]
-        public UpdateKeywordColorFromPanelSignal keywordColorSignal { get; set; }
+        public UpdateKeywordColorFromPanelSignal updateKeywordColorFromPanelSignal { get; set; }
 
         public override void Execute()
         {
             Color color = model.ComplexitySelected ? model.LevelColors.Default : model.LevelColors.GetLerped(sliderValue);
-            keywordColorSignal.Dispatch(color, model.CurrentSelectedKeyword);
+            updateKeywordColorFromPanelSignal.Dispatch(color, model.CurrentSelectedKeyword);
         }
     }
 }

@@ -67,9 +67,9 @@ namespace G1.Calvoto.view
     {
       view.UpdateKeywordColorFromSlider(keyword, color);
     }
-     public void fillKeywordColors(CalvotoKeywordColors obj)
+     public void fillKeywordColors(CalvotoKeywordColors colors)
      {
-       view.KeywordColors = obj;
+       view.KeywordColors = colors;
      }
 
      public void disableKeyword(TMP_LinkInfo linkInfo)

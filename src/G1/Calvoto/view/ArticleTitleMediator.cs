@@ -9,7 +9,7 @@ namespace G1.Calvoto.view
 	public class ArticleTitleMediator : Mediator
 	{
 		[Inject]
-		public FillArticleSignal articleSignal { get; set; }
+		public FillArticleSignal fillArticleSignal { get; set; }
 
 		[Inject]
 		public ArticleTitleView view { get; set; }
@@ -20,12 +20,12 @@ namespace G1.Calvoto.view
 		public override void OnRegister()
 		{
 			Debug.Log("ArticleTitleMediator.OnRegister");
-			articleSignal.AddListener(fillTitle);
+			fillArticleSignal.AddListener(fillTitle);
 		}
 
 		public override void OnRemove()
 		{
-			articleSignal.RemoveListener(fillTitle);
+			fillArticleSignal.RemoveListener(fillTitle);
 		}
 
 		public void fillTitle(CalvotoArticle article, bool clickActive)

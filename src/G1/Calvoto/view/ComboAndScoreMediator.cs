@@ -16,20 +16,20 @@ namespace G1.Calvoto.view
 		public ComboSignal comboSignal { get; set; }
 
 		[Inject]
-		public FillArticleSignal showArticleSignal { get; set; }
+		public FillArticleSignal fillArticleSignal { get; set; }
 
 		public override void OnRegister()
 		{
 			scoreSignal.AddListener(scoreChange);
 			comboSignal.AddListener(comboChange);
-			showArticleSignal.AddListener(articleUpdate);
+			fillArticleSignal.AddListener(articleUpdate);
 		}
 
 		public override void OnRemove()
 		{
 			scoreSignal.RemoveListener(scoreChange);
 			comboSignal.RemoveListener(comboChange);
-			showArticleSignal.RemoveListener(articleUpdate);
+			fillArticleSignal.RemoveListener(articleUpdate);
 		}
 
 		public void scoreChange(uint score)
