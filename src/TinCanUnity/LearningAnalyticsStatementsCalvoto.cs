@@ -875,7 +875,7 @@ namespace TinCanUnity
             return statement;
         }
 
-        public static Statement CalvotoEndSession(string m_ChapterName,bool quitterButton)
+        public static Statement CalvotoEndSession(string chapterName,bool quitterButton)
         {
             // Actor
             Agent agent = new Agent();
@@ -903,7 +903,7 @@ namespace TinCanUnity
             activity.id = StatementsActivityIDs.GAME_ACTIVITY.id;
             activity.definition = StatementsActivityIDs.GAME_ACTIVITY.definition;
             activity.definition.extensions = new JObject();
-            activity.definition.extensions.Add(StatementsExtensionIDs.CURRENT_CHAPTER_NAME_EXTENSION.uri.ToString(), m_ChapterName);
+            activity.definition.extensions.Add(StatementsExtensionIDs.CURRENT_CHAPTER_NAME_EXTENSION.uri.ToString(), chapterName);
             activity.definition.extensions.Add(StatementsExtensionIDs.QUIT_BUTTON_EXTENSION.uri.ToString(), quitterButton);
 
             Statement statement = new Statement()
