@@ -32,20 +32,20 @@ namespace strange.extensions.command.impl
         public virtual void Restore() { IsClean = true; }
     }
 
-    public class SignalCommandBinding
+    public class CommandBinding
     {
         internal readonly List<Type> commands = new List<Type>();
         internal bool once;
         internal BaseSignal signal;
         internal Action<Type[], object[]> listener;
 
-        public SignalCommandBinding To<T>() where T : ICommand
+        public CommandBinding To<T>() where T : ICommand
         {
             commands.Add(typeof(T));
             return this;
         }
 
-        public SignalCommandBinding Once()
+        public CommandBinding Once()
         {
             once = true;
             return this;
@@ -55,28 +55,28 @@ namespace strange.extensions.command.impl
     public class SignalCommandBinder
     {
         readonly InjectionBinder injectionBinder;
-        readonly Dictionary<Type, SignalCommandBinding> bindings = new Dictionary<Type, SignalCommandBinding>();
+        readonly Dictionary<Type, CommandBinding> bindings = new Dictionary<Type, CommandBinding>();
 
         public SignalCommandBinder(InjectionBinder injectionBinder)
         {
             this.injectionBinder = injectionBinder;
         }
 
-        public SignalCommandBinding Bind<T>() where T : BaseSignal
+        public CommandBinding Bind<T>() where T : BaseSignal
         {
-            SignalCommandBinding b;
+            CommandBinding b;
             if (bindings.TryGetValue(typeof(T), out b))
                 return b;
             if (injectionBinder.Find(typeof(T), null) == null)
                 injectionBinder.Bind<T>().ToSingleton();
-            b = new SignalCommandBinding { signal = injectionBinder.GetInstance<T>() };
+            b = new CommandBinding { signal = injectionBinder.GetInstance<T>() };
             b.listener = (types, payload) => React(typeof(T), b, types, payload);
             b.signal.commandListeners.Add(b.listener);
             bindings[typeof(T)] = b;
             return b;
         }
 
-        void React(Type key, SignalCommandBinding b, Type[] types, object[] payload)
+        void React(Type key, CommandBinding b, Type[] types, object[] payload)
         {
             if (b.once)
             {
