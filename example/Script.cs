@@ -42,12 +42,12 @@ namespace Calvoto.Example
 					Host.Frame();
 					break;
 				case "link":
-					var text = rest.IndexOf(' ');
-					ClickLink(Live(rest.Substring(0, Math.Max(text, 0))).GetComponent<TMP_Text>(), rest.Substring(text + 1));
+					var space = rest.IndexOf(' ');
+					ClickLink(Live(rest.Substring(0, Math.Max(space, 0))).GetComponent<TMP_Text>(), rest.Substring(space + 1));
 					break;
 				case "slide":
-					var value = rest.LastIndexOf(' ');
-					Live(rest.Substring(0, Math.Max(value, 0))).GetComponent<Slider>().value = Number(rest.Substring(value + 1));
+					var lastSpace = rest.LastIndexOf(' ');
+					Live(rest.Substring(0, Math.Max(lastSpace, 0))).GetComponent<Slider>().value = Number(rest.Substring(lastSpace + 1));
 					break;
 				case "show":
 					Console.WriteLine(Show(Live(rest)));
