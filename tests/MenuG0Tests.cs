@@ -78,7 +78,9 @@ public class MenuG0Tests
 		File.WriteAllText(Path.Combine(Application.dataPath, "Resources", "XML", "G0_Alone.xml"), "<DialogsModel><Background>Rue</Background><Sequences><Sequence><Id>0</Id><Actions>"
 			+ "<Action><Type>UnblockClicks</Type><Delay>-1</Delay></Action>"
 			+ "<Action><Type>Text</Type><Element>CharacterTwo</Element><AnimationName>Talk</AnimationName><SpriteLocation>Sprites/Characters/Calvoto_Smile</SpriteLocation>"
-			+ "<Texts><Text>Un</Text><Text>Deux</Text></Texts></Action></Actions></Sequence></Sequences>"
+			+ "<Texts><Text>Un</Text><Text>Deux</Text></Texts></Action>"
+			+ "<Action><Type>HideInterrupt</Type></Action>"
+			+ "<Action><Type>Text</Type><CharacterId>2</CharacterId><Element>CharacterTwo</Element><Texts><Text>Trois</Text></Texts></Action></Actions></Sequence></Sequences>"
 			+ "<Characters><Character><Id>2</Id><Name>Calvoto</Name></Character></Characters></DialogsModel>");
 		SceneManager.Register(2, "G0_Alone", G0Scene.Build);
 		SceneManager.LoadScene(2);
@@ -98,6 +100,9 @@ public class MenuG0Tests
 		Assert.Equal("Deux", text.text);
 		Assert.True(lowest <= 0f);
 		Assert.True(character.color.a >= 0.99f);
+		Host.Click(Host.Find("Dialog_Image"));
+		Host.Run(1f);
+		Assert.Equal("Trois", text.text);
 		Assert.Empty(Host.Exceptions);
 	}
 

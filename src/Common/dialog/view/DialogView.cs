@@ -650,7 +650,6 @@ namespace Common.dialog.view
 		/// <returns></returns>
 		private IEnumerator OnDialogAnimationComplete()
         {
-            yield return null;
             while (DialogPanel.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
             {
                 yield return null;
